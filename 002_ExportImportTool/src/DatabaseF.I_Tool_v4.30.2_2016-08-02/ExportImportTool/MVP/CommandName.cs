@@ -1,0 +1,8 @@
+namespace ExportImportTool.MVP
+{
+	public enum CommandName
+	{
+		ExportDatabase,
+		ImportDatabase
+	}
+}

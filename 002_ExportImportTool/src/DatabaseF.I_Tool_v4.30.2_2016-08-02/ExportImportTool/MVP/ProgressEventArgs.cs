@@ -1,0 +1,6 @@
+using ExportImportTool.Synchronization;
+
+namespace ExportImportTool.MVP
+{
+    public delegate void ProgressEventHandler(object sender, ProgressEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace ExportImportTool.MVP
+{
+    public delegate void WriteMessageDelegate(string messageFormat, params object[] param);
+}

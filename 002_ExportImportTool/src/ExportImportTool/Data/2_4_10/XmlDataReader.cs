@@ -1,0 +1,18 @@
+using System.Xml.XPath;
+using ExportImportTool.Tables.Entities;
+
+namespace ExportImportTool.Data._2_4_10
+{
+    internal class XmlDataReader : _2_3_22.XmlDataReader
+    {
+        protected override User UsersTableFromXml(XPathNavigator xPathNavigator)
+        {
+            User user = base.UsersTableFromXml(xPathNavigator);
+
+            xPathNavigator.MoveToNext(XPathNodeType.Element);
+            user.CanUseMobileApp = bool.Parse(xPathNavigator.Value);
+
+            return user;
+        }
+    }
+}

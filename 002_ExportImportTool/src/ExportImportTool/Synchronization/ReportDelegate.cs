@@ -1,0 +1,4 @@
+namespace ExportImportTool.Synchronization
+{
+    public delegate void ReportDelegate(string messageFormat, params object[] args);
+}

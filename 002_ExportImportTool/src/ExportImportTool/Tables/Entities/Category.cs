@@ -1,0 +1,20 @@
+namespace ExportImportTool.Tables.Entities
+{
+    public sealed class Category : Entity
+    {
+        private string categoryName;
+        private int categoryId;
+        private int categoryPeriod;
+
+        public int CategoryId { get => categoryId; set => categoryId = value; }
+        public string CategoryName { get => categoryName; set => categoryName = value; }
+        public int RetentionPeriod { get => categoryPeriod; set => categoryPeriod = value; }
+
+        public const string EntityName = "Category";
+
+        public override string GetEntityName()
+        {
+            return EntityName;
+        }
+    }
+}

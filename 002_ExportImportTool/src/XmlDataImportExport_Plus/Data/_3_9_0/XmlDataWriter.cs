@@ -1,0 +1,16 @@
+using System.Xml;
+using ExportImportTool.Data.Interfaces;
+using ExportImportTool.Tables.Entities;
+
+namespace ExportImportTool.Data._3_9_0
+{
+    class XmlDataWriter : _3_1_6.XmlDataWriter
+	{
+        protected override void WriteUserData(XmlWriter xmlWriter, User user)
+		{
+            base.WriteUserData(xmlWriter, user);
+			xmlWriter.WriteElementString("useADAuth", user.UseADAuth.ToString());
+		}
+
+    }
+}

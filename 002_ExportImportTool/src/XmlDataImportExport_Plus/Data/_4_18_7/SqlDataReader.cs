@@ -1,0 +1,22 @@
+using System.Data;
+using System.Data.SqlClient;
+using ExportImportTool.Data._2_2_8;
+using ExportImportTool.Tables.Entities;
+
+namespace ExportImportTool.Data._4_18_7
+{
+	internal class SqlDataReader : _3_9_0.SqlDataReader
+    {
+        protected override File ReadFileTableData(System.Data.SqlClient.SqlDataReader reader)
+        {
+            File file = base.ReadFileTableData(reader);
+            file.Status = reader.GetInt32(16);
+            return file;
+        }
+
+        protected override void CreateFilesSqlCommand(SqlCommand command)
+		{
+			command.CommandText = "SELECT f.[fileId], f.[storageId], f.[ownerId], f.[keepForever], f.[creationDate], f.[signature], f.[signatureValid], f.[fileName], f.[comments], f.[duration], f.[recordedDate], fe.[fileName] as [filePath], fc.[categoryId] as [fileCategory], f.[lockdownVideos], f.[isVideoLocal], f.[caseNumber], f.[status] FROM [files] f LEFT JOIN [fsengine_files] fe ON f.fileId = fe.fileId LEFT JOIN [fileCategories] fc ON f.fileId = fc.fileId";
+		}
+    }
+}
