@@ -176,7 +176,7 @@ namespace ExportImportTool.Data
                 case "4.23.0":
                     return new _4_23_0.SqlDataWriter();
                 case "4.28.0":
-                    return new _4_23_0.SqlDataWriter();
+                    return new _4_28_0.SqlDataWriter();
                 default:
                     Log.Error("Unsupported database version!");
                     throw new UnsupportedDatabaseVersionException(version);

@@ -52,11 +52,11 @@ namespace ExportImportTool.Data
                     if (file.IsVideoLocal)
                     {
                         var sourceFileName = System.IO.Path.Combine(storages[file.StorageId].StorageName, file.FilePath);
-                        var targetFileName = CombineWithinBase(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(fileName), storages[file.StorageId].StorageId.ToString()), file.FilePath).Replace('/', '\\');
+                        var targetFileName = CombineWithinBase(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(fileName), storages[file.StorageId].StorageId.ToString()), file.FilePath).Replace('/', System.IO.Path.DirectorySeparatorChar);
 
                         if (System.IO.File.Exists(sourceFileName))
                         {
-                            System.IO.Directory.CreateDirectory(targetFileName.Substring(0, targetFileName.LastIndexOf("\\")));
+                            System.IO.Directory.CreateDirectory(targetFileName.Substring(0, targetFileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar)));
                             System.IO.File.Copy(sourceFileName, targetFileName + ".avi", true);
                         }
                         else

@@ -40,7 +40,7 @@ namespace ExportImportTool.Data._2_2_8
                 {
                     foreach (string table in settings.DataTables)
                     {
-                        if (xPathReader.Match(table) && xPathReader.Name == TableFactory.CreateTable(table).EntityName)
+                        if (xPathReader.Match(indeces[table]) && xPathReader.Name == TableFactory.CreateTable(table).EntityName)
                         {
                             if (activeTable == null || activeTable.Name != table)
                             {
@@ -73,7 +73,15 @@ namespace ExportImportTool.Data._2_2_8
                         {
                             if(StorageFilesImporter.Instance.TryToImportExtrenalData(entity, settings.FileName))
                             {
-                                activeTable.Insert(entity, reportDelegate);
+                                try
+                                {
+                                    activeTable.Insert(entity, reportDelegate);
+                                }
+                                catch
+                                {
+                                    StorageFilesImporter.Instance.DeleteTemporaryImportedData(entity);
+                                    throw;
+                                }
                             }else
                             {
                                 Tables.Entities.File file = entity as Tables.Entities.File;

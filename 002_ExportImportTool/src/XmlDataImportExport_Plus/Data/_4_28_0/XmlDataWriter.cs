@@ -1,5 +1,5 @@
 using System.Xml;
-using ExportImportTool.Data.Interfaces;
+using ExportImportTool.Data;
 using ExportImportTool.Tables.Entities;
 
 namespace ExportImportTool.Data._4_28_0

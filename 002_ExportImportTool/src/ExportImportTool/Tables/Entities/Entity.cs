@@ -1,0 +1,7 @@
+namespace ExportImportTool.Tables.Entities
+{
+    public abstract class Entity
+    {
+        public abstract string GetEntityName();
+    }
+}

@@ -1,0 +1,6 @@
+namespace ExportImportTool.Tables.Mappings
+{
+    public sealed class CategoriesMapping : Mapping<CategoriesMapping>
+    {
+    }
+}
