@@ -449,6 +449,12 @@ namespace UISetup.Bootstrapper.ViewModel
             DalleRexBootstrapperApp.ApplicationDispatcher.InvokeShutdown();
         }
 
+        public void Reboot()
+        {
+            Process.Start("shutdown.exe", "/r /t 00");
+            DalleRexBootstrapperApp.ApplicationDispatcher.InvokeShutdown();
+        }
+
         private void CancelExecute()
         {
             if (CancelProcess() == MessageBoxResult.Yes)

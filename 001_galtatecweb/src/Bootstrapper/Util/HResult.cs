@@ -1,0 +1,8 @@
+namespace UISetup.Bootstrapper.Util
+{
+  public static class HResult {
+    public static bool Succeeded(int status) {
+      return status >= 0;
+    }
+  }
+}
