@@ -172,6 +172,27 @@ namespace ExportImportTool.Tests
         }
 
         [Fact]
+        public void ImportDeletesTheCopiedVideoWhenItsFileCannotBeInserted()
+        {
+            Seed();
+            string fileName = Export();
+            ClearDatabase();
+            Sql("DROP TABLE [fsengine_files]");
+            try
+            {
+                Import(fileName);
+            }
+            finally
+            {
+                Sql("CREATE TABLE [fsengine_files] ([fileId] int NOT NULL PRIMARY KEY, [fileName] varchar(260) NOT NULL)");
+            }
+
+            Assert.Null(Sql("SELECT fileId FROM [files]"));
+            Assert.False(System.IO.File.Exists(Path.Combine(storage, "2026", "01", "video1")));
+            Assert.NotNull(Sql("SELECT userId FROM [users] WHERE login='alice'"));
+        }
+
+        [Fact]
         public void ImportMapsAnExistingLoginWithoutAskingAndOffersUnknownUsersToTheCallback()
         {
             Seed();
