@@ -4,29 +4,10 @@ using System.Windows.Input;
 
 namespace GalaSoft.MvvmLight.Command
 {
-    public class RelayCommand : ICommand
+    public class RelayCommand : RelayCommand<object>
     {
-        private readonly Action execute;
-
-        public RelayCommand(Action execute)
+        public RelayCommand(Action execute) : base(parameter => execute())
         {
-            this.execute = execute;
-        }
-
-        public event EventHandler CanExecuteChanged
-        {
-            add { }
-            remove { }
-        }
-
-        public bool CanExecute(object parameter)
-        {
-            return true;
-        }
-
-        public void Execute(object parameter)
-        {
-            execute();
         }
     }
 
