@@ -1,6 +1,4 @@
-using System.Windows;
 using System.Windows.Controls;
-using UISetup.Bootstrapper.ViewModel;
 
 namespace UISetup.Bootstrapper.View
 {
@@ -12,20 +10,6 @@ namespace UISetup.Bootstrapper.View
         public UpgradeWayPage()
         {
             InitializeComponent();
-        }
-
-        private void Upgrade_onClick(object sender, RoutedEventArgs e)
-        {
-            var viewModel = (MainViewModel)DataContext;
-            viewModel.SetInstalledFeaturesCommand.Execute(null);
-            viewModel.InstallCommand.Execute(null);
-        }
-
-        private void Change_onClick(object sender, RoutedEventArgs e)
-        {
-            var viewModel = (MainViewModel)DataContext;
-            viewModel.SetInstalledFeaturesCommand.Execute(null);
-            viewModel.ChangePageCommand.Execute("components");
         }
     }
 }
