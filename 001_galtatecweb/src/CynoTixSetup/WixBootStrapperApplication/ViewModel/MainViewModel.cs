@@ -28,6 +28,8 @@ namespace UISetup.Bootstrapper.ViewModel
         {
             RuntimePrerequisites = preRequisites;
             BundleAction = (LaunchAction)bootstrapper.Engine.NumericVariables["WixBundleAction"];
+            Bootstrapper = bootstrapper;
+            InitializeViewModelState();
             pages = new Page[]
             {
                 new AgreementPage { DataContext = this },
@@ -43,7 +45,6 @@ namespace UISetup.Bootstrapper.ViewModel
                 new UpgradeWayPage {DataContext = this}
             };
 
-            Bootstrapper = bootstrapper;
             Bootstrapper.PlanMsiFeature += OnPlanMsiFeature;
             Bootstrapper.PlanPackageBegin += OnPlanPackageBegin;
             Bootstrapper.PlanComplete += OnPlanComplete;
@@ -51,8 +52,6 @@ namespace UISetup.Bootstrapper.ViewModel
             Bootstrapper.ExecuteProgress += OnExecuteProgress;
             Bootstrapper.ApplyComplete += OnApplyComplete;
             Bootstrapper.Error += OnError;
-
-            InitializeViewModelState();
 
             var value = bootstrapper.Engine.NumericVariables["WixBundleInstalled"];
             var isInstalled = value == 1; // 1 is installed, 0 is not installed
