@@ -150,6 +150,7 @@ namespace ExportImportTool.Tests
         public void ImportIntoAnEmptyDatabaseRemapsIdsAndCopiesTheVideos()
         {
             Seed();
+            Sql("UPDATE [users] SET resetSecurityQuestions=1 WHERE login='alice'");
             string fileName = Export();
             ClearDatabase();
 
@@ -158,6 +159,7 @@ namespace ExportImportTool.Tests
             int alice = UserId("alice");
             Assert.NotEqual(ids["alice"], alice);
             Assert.True((bool)Sql("SELECT canUploadFromComputer FROM [users] WHERE userId=@p0", alice));
+            Assert.True((bool)Sql("SELECT resetSecurityQuestions FROM [users] WHERE userId=@p0", alice));
             Assert.Equal(alice, FileColumn("ownerId", "2026/01/video1"));
             Assert.Equal(UserId("bob"), FileColumn("ownerId", "2026/02/video2"));
             int storageId = FileColumn("storageId", "2026/01/video1");

@@ -150,7 +150,7 @@ namespace UISetup.Bootstrapper.ViewModel
         {
             get
             {
-                if (InstallSqlServer) return @".\VIEVU";
+                if (InstallSqlServer) return @".\DALLEREX";
                 if (UseLocalSqlServer) return SelectedSqlServer.FullName;
                 return RemoteSqlServer;
             }

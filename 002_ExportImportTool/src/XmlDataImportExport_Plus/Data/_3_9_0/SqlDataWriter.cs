@@ -11,7 +11,7 @@ namespace ExportImportTool.Data._3_9_0
         protected override SqlCommand CreateInsertSqlCommandForUser(SqlConnection connection, User user)
         {
             SqlCommand command = connection.CreateCommand();
-            command.CommandText = string.Format("INSERT INTO [{0}] (role, login, password, name, storageName, active, forceToChangePassword, allowViewAllVideos, viewLockdownVideos, canUseMobileApp, deleteVideoInAdmin, logInAttempts, badgeNumber, useADAuth) OUTPUT INSERTED.userId VALUES (@role, @login, @password, @userName, @storageName, @active, @forceToChangePassword, @allowViewAllVideos, @viewLockdownVideos, @canUseMobileApp, @deleteVideoInAdmin, @logInAttempts, @badgeNumber, @useADAuth)", "users");
+            command.CommandText = string.Format("INSERT INTO [{0}] (role, login, password, name, storageName, active, forceToChangePassword, allowViewAllVideos, viewLockdownVideos, canUseMobileApp, deleteVideoInAdmin, logInAttempts, badgeNumber, resetSecurityQuestions, useADAuth) OUTPUT INSERTED.userId VALUES (@role, @login, @password, @userName, @storageName, @active, @forceToChangePassword, @allowViewAllVideos, @viewLockdownVideos, @canUseMobileApp, @deleteVideoInAdmin, @logInAttempts, @badgeNumber, @resetSecurityQuestions, @useADAuth)", "users");
 
             command.Parameters.Add(SqlDataWriter.CreateParameter("@role", SqlDbType.Int, user.Role));
             command.Parameters.Add(SqlDataWriter.CreateParameter("@login", SqlDbType.VarChar, 50, user.Login));
@@ -26,6 +26,7 @@ namespace ExportImportTool.Data._3_9_0
             command.Parameters.Add(SqlDataWriter.CreateParameter("@deleteVideoInAdmin", SqlDbType.Bit, (user.DeleteVideoInAdmin ? 1 : 0)));
             command.Parameters.Add(SqlDataWriter.CreateParameter("@logInAttempts", SqlDbType.Int, user.LogInAttempts));
             command.Parameters.Add(SqlDataWriter.CreateParameter("@badgeNumber", SqlDbType.VarChar, user.BadgeNumber));
+            command.Parameters.Add(SqlDataWriter.CreateParameter("@resetSecurityQuestions", SqlDbType.Bit, user.ResetSecurityQuestions));
             command.Parameters.Add(SqlDataWriter.CreateParameter("@useADAuth", SqlDbType.Bit, user.UseADAuth));
             return command;
         }

@@ -9,7 +9,7 @@ namespace ExportImportTool.Data._4_28_0
 		protected override SqlCommand CreateInsertSqlCommandForUser(SqlConnection connection, User user)
 		{
 			SqlCommand command = connection.CreateCommand();
-			command.CommandText = string.Format("INSERT INTO [{0}] (role, login, password, name, storageName, active, forceToChangePassword, allowViewAllVideos, viewLockdownVideos, canUseMobileApp, deleteVideoInAdmin, logInAttempts, badgeNumber, useADAuth, canUploadFromComputer) OUTPUT INSERTED.userId VALUES (@role, @login, @password, @userName, @storageName, @active, @forceToChangePassword, @allowViewAllVideos, @viewLockdownVideos, @canUseMobileApp, @deleteVideoInAdmin, @logInAttempts, @badgeNumber, @useADAuth, @canUploadFromComputer)", "users");
+			command.CommandText = string.Format("INSERT INTO [{0}] (role, login, password, name, storageName, active, forceToChangePassword, allowViewAllVideos, viewLockdownVideos, canUseMobileApp, deleteVideoInAdmin, logInAttempts, badgeNumber, resetSecurityQuestions, useADAuth, canUploadFromComputer) OUTPUT INSERTED.userId VALUES (@role, @login, @password, @userName, @storageName, @active, @forceToChangePassword, @allowViewAllVideos, @viewLockdownVideos, @canUseMobileApp, @deleteVideoInAdmin, @logInAttempts, @badgeNumber, @resetSecurityQuestions, @useADAuth, @canUploadFromComputer)", "users");
 
 			command.Parameters.Add(SqlDataWriter.CreateParameter("@role", System.Data.SqlDbType.Int, user.Role));
 			command.Parameters.Add(SqlDataWriter.CreateParameter("@login", System.Data.SqlDbType.VarChar, 50, user.Login));
@@ -24,6 +24,7 @@ namespace ExportImportTool.Data._4_28_0
 			command.Parameters.Add(SqlDataWriter.CreateParameter("@deleteVideoInAdmin", System.Data.SqlDbType.Bit, user.DeleteVideoInAdmin));
 			command.Parameters.Add(SqlDataWriter.CreateParameter("@logInAttempts", System.Data.SqlDbType.Int, user.LogInAttempts));
 			command.Parameters.Add(SqlDataWriter.CreateParameter("@badgeNumber", System.Data.SqlDbType.VarChar, user.BadgeNumber));
+			command.Parameters.Add(SqlDataWriter.CreateParameter("@resetSecurityQuestions", System.Data.SqlDbType.Bit, user.ResetSecurityQuestions));
 			command.Parameters.Add(SqlDataWriter.CreateParameter("@useADAuth", System.Data.SqlDbType.Bit, user.UseADAuth));
 			command.Parameters.Add(SqlDataWriter.CreateParameter("@canUploadFromComputer", System.Data.SqlDbType.Bit, user.CanUploadFromComputer));
 

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Xml;
@@ -123,7 +124,7 @@ namespace UISetup.Bootstrapper
                         Bootstrapper.Engine.StringVariables["DefaultServerAddress"] = vpSettings.IPAddress;
                 }
             }
-            catch (XmlException)
+            catch (Exception e) when (e is XmlException || e is IOException || e is UnauthorizedAccessException || e is NullReferenceException || e is InvalidOperationException)
             {
                 return false;
             }
