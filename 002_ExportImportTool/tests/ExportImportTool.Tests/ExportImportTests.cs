@@ -98,7 +98,7 @@ namespace ExportImportTool.Tests
 
         private string Export(DateFilter dateFilter = null)
         {
-            var settings = new DataflowSettings { FileName = Path.Combine(work, "Export", "SvdsDB2.xml"), AllDataThrow = dateFilter == null };
+            var settings = new DataflowSettings { FileName = Path.Combine(work, "Export", "SvdsDB2.xml"), AllData = dateFilter == null };
             if (dateFilter != null) settings.DateTimeFilter = dateFilter;
             new ExportDatabaseCommand(Database.CreateConnection(), settings).Execute();
             return settings.FileName;

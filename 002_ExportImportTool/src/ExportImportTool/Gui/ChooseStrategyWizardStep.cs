@@ -72,7 +72,7 @@ namespace ExportImportTool.Gui
 
         private void UpdateStrategy(object sender, EventArgs e)
         {
-            dataflowSettings.AllDataThrow = !radioButtonExport.Checked || allRadioButton.Checked;
+            dataflowSettings.AllData = !radioButtonExport.Checked || allRadioButton.Checked;
 
             allRadioButton.Enabled = customRadioButton.Enabled = radioButtonExport.Checked;
             fromDateLabel.Enabled = fromDateTimePicker.Enabled = customRadioButton.Checked && !radioButtonImport.Checked;

@@ -29,7 +29,7 @@ namespace ExportImportTool.Gui
 
             foreach(var user in users)
             {
-                if (user.Login != "@rs")
+                if (user.Login != User.RemoteServerLogin)
                     existingUsers.Items.Add(user);
             }
         }

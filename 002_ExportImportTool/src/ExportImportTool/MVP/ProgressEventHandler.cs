@@ -1,5 +1,3 @@
-using ExportImportTool.Synchronization;
-
 namespace ExportImportTool.MVP
 {
     public delegate void ProgressEventHandler(object sender, ProgressEventArgs e);

@@ -21,7 +21,7 @@ namespace ExportImportTool.Synchronization
             dataTables.Add("userQuestions");
         }
 
-        public bool AllDataThrow { get; set; }
+        public bool AllData { get; set; }
 
         public DateFilter DateTimeFilter
         {

@@ -4,14 +4,14 @@ namespace ExportImportTool.Synchronization
 {
     public class DateFilter
     {
-        const int defaultDateTime = -30;
+        const int defaultPeriodInDays = -30;
 
         private DateTime fromDate;
         private DateTime toDate;
 
         public DateFilter()
         {
-            fromDate = DateTime.Now.AddDays(defaultDateTime);
+            fromDate = DateTime.Now.AddDays(defaultPeriodInDays);
             toDate = DateTime.Now;
         }
 

@@ -58,12 +58,11 @@ namespace ExportImportTool.Synchronization
                 {
                     SqlTable sqlTable = new SqlTable(databaseConnection,
                         TableFactory.CreateTable(tableName),
-                        dataflowSettings.AllDataThrow,
+                        dataflowSettings.AllData,
                         dataflowSettings.DateTimeFilter);
 
                     ReportProgress("Export [{0}]...", tableName);
-                    ReportDelegate progressNotifier = new ReportDelegate(ReportProgress);
-                    sqlTable.DumpData(xmlWriter, dataflowSettings.FileName, progressNotifier);
+                    sqlTable.DumpData(xmlWriter, dataflowSettings.FileName, ReportProgress);
                     ReportProgress("");
                 }
 

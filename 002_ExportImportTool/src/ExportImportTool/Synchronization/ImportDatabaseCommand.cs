@@ -69,8 +69,7 @@ namespace ExportImportTool.Synchronization
         private void UploadXmlsToDatabase()
         {
             IXmlDataReader xmlDataReader = DataReaderWriterFactory.CreateXmlDataReader(importedDatabaseVersion);
-            ReportDelegate reportDelegate = new ReportDelegate(ReportProgress);
-            xmlDataReader.RestoreTablesData(dataflowSettings, databaseConnection, reportDelegate);
+            xmlDataReader.RestoreTablesData(dataflowSettings, databaseConnection, ReportProgress);
         }
 
         public override CommandName Name => CommandName.ImportDatabase;

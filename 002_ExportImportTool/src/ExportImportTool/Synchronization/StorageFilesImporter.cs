@@ -26,7 +26,7 @@ namespace ExportImportTool.Data
         /// <summary>
         /// Try to import data files outside archive file.
         /// </summary>
-        public bool TryToImportExtrenalData(Entity entity, string targetFileName)
+        public bool TryToImportExternalData(Entity entity, string targetFileName)
         {
             var file = entity as File;
 

@@ -17,7 +17,7 @@ namespace ExportImportTool.Tables
     {
         private readonly SqlConnection connection;
         private readonly Table table;
-        private readonly bool allDataThrow;
+        private readonly bool allData;
         private readonly DateFilter dateFilter;
         private readonly Version version;
 
@@ -25,11 +25,11 @@ namespace ExportImportTool.Tables
         {
         }
 
-        public SqlTable(SqlConnection connection, Table table, bool allDataThrow, DateFilter dateFilter)
+        public SqlTable(SqlConnection connection, Table table, bool allData, DateFilter dateFilter)
         {
             this.connection = connection;
             this.table = table;
-            this.allDataThrow = allDataThrow;
+            this.allData = allData;
             this.dateFilter = dateFilter;
             version = Database.GetVersion();
         }
@@ -39,7 +39,7 @@ namespace ExportImportTool.Tables
         public void DumpData(XmlTextWriter writer, string fileName, ReportDelegate report)
         {
             ISqlDataReader reader = DataReaderWriterFactory.CreateSqlDataReader(version);
-            if (allDataThrow)
+            if (allData)
             {
                 reader.DumpTableData(connection, Name, fileName, writer, version, report);
             }

@@ -69,7 +69,7 @@ namespace ExportImportTool.Data._2_2_22
 					return;
 				case "storages":
 					Storage storage = entity as Storage;
-					if (storage.IsStorageLocal == true)
+					if (storage.IsStorageLocal)
 					{
 						command.CommandText = String.Format(searchDefaultStorageIdSql, tableName);
 						command.Parameters.AddWithValue("@storageName", ServerSettings.GetDefaultStoragePath());
@@ -122,9 +122,9 @@ namespace ExportImportTool.Data._2_2_22
 
 		protected override Storage ReadStoragesTableData(System.Data.SqlClient.SqlDataReader reader)
 		{
-			var tuple =  base.ReadStoragesTableData(reader);
-			tuple.IsStorageLocal = reader.GetBoolean(2);
-			return tuple;
+			var storage = base.ReadStoragesTableData(reader);
+			storage.IsStorageLocal = reader.GetBoolean(2);
+			return storage;
 		}
 	}
 }

@@ -26,8 +26,7 @@ namespace ExportImportTool.Data._2_2_22
 
 		protected virtual void WriteStorageData(SqlConnection connection, Storage storage)
 		{
-			object id = CreateInsertSqlCommandForStorage(connection, storage).ExecuteScalar();
-			int storageId = (int)id;
+			int storageId = (int)CreateInsertSqlCommandForStorage(connection, storage).ExecuteScalar();
 			if (storageId < 0)
 			{
 				throw new Exception(String.Format("Failed to insert storage: {0}", storage.StorageName));

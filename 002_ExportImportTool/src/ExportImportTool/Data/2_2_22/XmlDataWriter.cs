@@ -5,7 +5,7 @@ namespace ExportImportTool.Data._2_2_22
 {
 	public class XmlDataWriter : _2_2_14.XmlDataWriter
 	{
-		protected override void XmlToEntity(XmlWriter writer, Entity entity)
+		protected override void EntityToXml(XmlWriter writer, Entity entity)
 		{
 			string entityName = entity.GetEntityName();
 			if (entityName == "CloudAccount")
@@ -16,7 +16,7 @@ namespace ExportImportTool.Data._2_2_22
 			}
 			else
 			{
-				base.XmlToEntity(writer, entity);
+				base.EntityToXml(writer, entity);
 			}
 		}
 

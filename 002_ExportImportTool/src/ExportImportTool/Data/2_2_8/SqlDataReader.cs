@@ -13,7 +13,7 @@ namespace ExportImportTool.Data._2_2_8
 
     public class SqlDataReader : ISqlDataReader
     {
-        private const int defaultchunkSize = 100000;
+        private const int defaultChunkSize = 100000;
         private const string searchFilesIdSql = "SELECT fileId FROM fsengine_files WHERE fileName=@fileName";
         private const string searchEventIdSql = "SELECT eventId FROM {0} WHERE timestamp=@timestamp and eventMessage LIKE @eventMessage ESCAPE '\\'";
         private const string searchCategoryIdSql = "SELECT categoryId FROM {0} WHERE CategoryName LIKE @categoryName ESCAPE '\\'";
@@ -244,10 +244,10 @@ namespace ExportImportTool.Data._2_2_8
                     command.Parameters.AddWithValue("@fileName", (object)file.FilePath ?? DBNull.Value);
                     break;
                 case "masterlog":
-                    var eventt = entity as Event;
+                    var eventEntry = entity as Event;
                     command.CommandText = String.Format(SqlDataReader.searchEventIdSql, tableName);
-                    command.Parameters.AddWithValue("@timestamp", eventt.TimeStamp.ToString("s"));
-                    command.Parameters.AddWithValue("@eventMessage", (object)EscapeLikePattern(eventt.EventMessage) ?? DBNull.Value);
+                    command.Parameters.AddWithValue("@timestamp", eventEntry.TimeStamp.ToString("s"));
+                    command.Parameters.AddWithValue("@eventMessage", (object)EscapeLikePattern(eventEntry.EventMessage) ?? DBNull.Value);
                     break;
                 case "categories":
                     var category = entity as Category;
@@ -299,7 +299,7 @@ namespace ExportImportTool.Data._2_2_8
         protected virtual bool CheckItemNotExists(Entity entity, SqlConnection connection, string tableName,
                                                         ReportDelegate reportDelegate)
         {
-            var count = -1;
+            var entityId = -1;
             using (var command = connection.CreateCommand())
             {
                 this.SearchCountEntitiesCommand(command, tableName, entity);
@@ -310,16 +310,16 @@ namespace ExportImportTool.Data._2_2_8
                         var values = new object[reader.FieldCount];
                         if (reader.GetValues(values) == reader.FieldCount)
                         {
-                            count = (reader[0] is System.DBNull) ? -1 : reader.GetInt32(0);
+                            entityId = (reader[0] is System.DBNull) ? -1 : reader.GetInt32(0);
                         }
                     }
                 }
             }
-            if (count >= 0)
+            if (entityId >= 0)
             {
-                this.UpdateEntityMapping(entity, count, reportDelegate);
+                this.UpdateEntityMapping(entity, entityId, reportDelegate);
             }
-            return (count < 0);
+            return (entityId < 0);
         }
 
         // Updates entities mappings
@@ -348,7 +348,7 @@ namespace ExportImportTool.Data._2_2_8
 
             var indexes = FetchEntitiesIndexes(connection, tableName, dateFilter);
             indexes.Sort(); // presort
-            var chunkSize = tableName == "files" ? 5000 : defaultchunkSize;
+            var chunkSize = tableName == "files" ? 5000 : defaultChunkSize;
             var chunk = 0;
             var lastIndex = chunkSize - 1;
             var xmlDataWriter = DataReaderWriterFactory.CreateXmlDataWriter(version);
@@ -442,8 +442,8 @@ namespace ExportImportTool.Data._2_2_8
             if (dateFilter != null)
             {
                 command.CommandText += " where [timestamp] >= @fromDate and [timestamp] <= @toDate";
-                command.Parameters.AddWithValue("@fromDate", (object)dateFilter.FromDate ?? DBNull.Value);
-                command.Parameters.AddWithValue("@toDate", (object)dateFilter.ToDate ?? DBNull.Value);
+                command.Parameters.AddWithValue("@fromDate", dateFilter.FromDate);
+                command.Parameters.AddWithValue("@toDate", dateFilter.ToDate);
             }
         }
 
@@ -453,8 +453,8 @@ namespace ExportImportTool.Data._2_2_8
             if (dateFilter != null)
             {
                 command.CommandText += " where [creationDate] >= @fromDate and [creationDate] <= @toDate";
-                command.Parameters.AddWithValue("@fromDate", (object)dateFilter.FromDate ?? DBNull.Value);
-                command.Parameters.AddWithValue("@toDate", (object)dateFilter.ToDate ?? DBNull.Value);
+                command.Parameters.AddWithValue("@fromDate", dateFilter.FromDate);
+                command.Parameters.AddWithValue("@toDate", dateFilter.ToDate);
             }
         }
 

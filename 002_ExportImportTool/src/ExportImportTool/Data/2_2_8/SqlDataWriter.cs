@@ -155,14 +155,14 @@ namespace ExportImportTool.Data._2_2_8
 
             SqlCommand command = CreateInsertSqlCommandForCategoryData(connection, category);
 
-            int cameraId = (int)command.ExecuteScalar();
+            int categoryId = (int)command.ExecuteScalar();
 
-            if (cameraId < 0)
+            if (categoryId < 0)
             {
                 throw new Exception(String.Format("Failed to insert category: {0}", category.CategoryName));
             }
 			
-            CategoriesMapping.Add(category.CategoryId, cameraId);
+            CategoriesMapping.Add(category.CategoryId, categoryId);
         }
 
         protected virtual SqlCommand CreateInsertSqlCommandForCategoryData(SqlConnection connection, Category category)

@@ -24,11 +24,11 @@ namespace ExportImportTool.Data._2_2_8
                 xmlReader.XmlResolver = null;
                 XPathCollection nodePaths = new XPathCollection();
                 // Mapping table name to the node path id
-                Dictionary<string, int> indeces = new Dictionary<string, int>();
+                Dictionary<string, int> indexes = new Dictionary<string, int>();
 
                 foreach (string tableName in settings.DataTables)
                 {
-                    indeces.Add(tableName, nodePaths.Add(String.Format("/*/{0}/{1}", tableName, TableFactory.CreateTable(tableName).EntityName)));
+                    indexes.Add(tableName, nodePaths.Add(String.Format("/*/{0}/{1}", tableName, TableFactory.CreateTable(tableName).EntityName)));
                 }
 
                 XPathReader xPathReader = new XPathReader(xmlReader, nodePaths);
@@ -40,7 +40,7 @@ namespace ExportImportTool.Data._2_2_8
                 {
                     foreach (string table in settings.DataTables)
                     {
-                        if (xPathReader.Match(indeces[table]) && xPathReader.Name == TableFactory.CreateTable(table).EntityName)
+                        if (xPathReader.Match(indexes[table]) && xPathReader.Name == TableFactory.CreateTable(table).EntityName)
                         {
                             if (activeTable == null || activeTable.Name != table)
                             {
@@ -54,8 +54,7 @@ namespace ExportImportTool.Data._2_2_8
                                 }
 
                                 reportDelegate("Import [{0}]...", table);
-                                Table tempTable = TableFactory.CreateTable(table);
-                                activeTable = new SqlTable(connection, tempTable);
+                                activeTable = new SqlTable(connection, TableFactory.CreateTable(table));
                             }
                         }
                     }
@@ -71,7 +70,7 @@ namespace ExportImportTool.Data._2_2_8
                     {
                         if (activeTable.Name == "files")
                         {
-                            if(StorageFilesImporter.Instance.TryToImportExtrenalData(entity, settings.FileName))
+                            if(StorageFilesImporter.Instance.TryToImportExternalData(entity, settings.FileName))
                             {
                                 try
                                 {

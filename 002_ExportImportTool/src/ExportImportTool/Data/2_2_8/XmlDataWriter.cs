@@ -10,11 +10,11 @@ namespace ExportImportTool.Data._2_2_8
 
         void IXmlDataWriter.WriteData(XmlWriter writer, Entity entity)
         {
-            XmlToEntity(writer, entity);
+            EntityToXml(writer, entity);
         }
 
         
-        protected virtual void XmlToEntity(XmlWriter writer, Entity entity)
+        protected virtual void EntityToXml(XmlWriter writer, Entity entity)
         {
             switch (entity.GetEntityName())
             {

@@ -32,8 +32,7 @@ namespace ExportImportTool.Data._3_1_6
 				command.Parameters.Add(SqlDataWriter.CreateParameter("@questionId", SqlDbType.Int, userQuestionsEntry.QuestionId));
 				command.Parameters.Add(SqlDataWriter.CreateParameter("@answer", SqlDbType.NText, userQuestionsEntry.Answer));
 
-				int index = (int) command.ExecuteScalar();
-				if (index < 0)
+				if ((int)command.ExecuteScalar() < 0)
 				{
 					throw new Exception(string.Format("Failed to insert event: {0}", userQuestionsEntry.UserId));
 				}

@@ -23,7 +23,7 @@ namespace ExportImportTool.Data._3_1_6
         {
             UserQuestions userQuestions = new UserQuestions();
 
-            xPathNavigator.MoveToFirstAttribute(); // movo to attibutes
+            xPathNavigator.MoveToFirstAttribute(); // move to attributes
             userQuestions.UserId = xPathNavigator.ValueAsInt;
             xPathNavigator.MoveToParent();
 

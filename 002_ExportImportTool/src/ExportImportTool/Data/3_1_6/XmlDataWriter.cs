@@ -8,7 +8,7 @@ namespace ExportImportTool.Data._3_1_6
     {
         #region XmlDataWriter Members
 
-        protected override void XmlToEntity(XmlWriter writer, Entity entity)
+        protected override void EntityToXml(XmlWriter writer, Entity entity)
         {
             string entityName = entity.GetEntityName();
 
@@ -16,16 +16,16 @@ namespace ExportImportTool.Data._3_1_6
             {
                 case "UserQuestions":
                     writer.WriteStartElement("UserQuestions");
-                    WriteUserQuestionstData(writer, entity as UserQuestions);
+                    WriteUserQuestionsData(writer, entity as UserQuestions);
                     writer.WriteEndElement();
                     break;
                 default:
-                    base.XmlToEntity(writer, entity);
+                    base.EntityToXml(writer, entity);
                     break;
             }
         }
 
-        protected virtual void WriteUserQuestionstData(XmlWriter xmlWriter, UserQuestions userQuestions)
+        protected virtual void WriteUserQuestionsData(XmlWriter xmlWriter, UserQuestions userQuestions)
         {
             xmlWriter.WriteAttributeString("userId", userQuestions.UserId.ToString());
             xmlWriter.WriteElementString("questionsId", userQuestions.QuestionId.ToString());
