@@ -77,10 +77,10 @@ namespace UISetup.Bootstrapper
             else if (File.Exists(UnattendFile))
             {
                 Engine.Log(LogLevel.Error, "Unattended file exists");
-                var unatennedInstaller = new UnattendedInstaller(this, preRequisites);
-                if (unatennedInstaller.SetSettings(UnattendFile))
+                var unattendedInstaller = new UnattendedInstaller(this, preRequisites);
+                if (unattendedInstaller.SetSettings(UnattendFile))
                 {
-                    mainResult = unatennedInstaller.Launch();
+                    mainResult = unattendedInstaller.Launch();
                 }
                 else
                 {

@@ -35,14 +35,14 @@ namespace UISetup.Bootstrapper.View
 
         private void Next_onClick(object sender, RoutedEventArgs e)
         {
-            var dataContext = (MainViewModel)DataContext;
+            var viewModel = (MainViewModel)DataContext;
             if (Server.IsChecked == true)
             {
-                dataContext.ChangePageCommand.Execute("database");
+                viewModel.ChangePageCommand.Execute("database");
             }
             else if (Client.IsChecked == true || Admin.IsChecked == true)
             {
-                dataContext.ChangePageCommand.Execute("serverAddress");
+                viewModel.ChangePageCommand.Execute("serverAddress");
             }
             else
             {

@@ -53,8 +53,7 @@ namespace UISetup.Bootstrapper.ViewModel
             Bootstrapper.ApplyComplete += OnApplyComplete;
             Bootstrapper.Error += OnError;
 
-            var value = bootstrapper.Engine.NumericVariables["WixBundleInstalled"];
-            var isInstalled = value == 1; // 1 is installed, 0 is not installed
+            var isInstalled = bootstrapper.Engine.NumericVariables["WixBundleInstalled"] == 1; // 1 is installed, 0 is not installed
             if (BundleAction == LaunchAction.Install)
             {
                 if (!isInstalled || IsUpdate)
@@ -313,12 +312,12 @@ namespace UISetup.Bootstrapper.ViewModel
             InstallClient = true;
             InstallAdmin = true;
             InstallServer = true;
-            SqlServerInstance localSqlSever = SqlServerInstances.FirstOrDefault(x => x.Name == "DALLEREX");
-            if (localSqlSever != null)
+            SqlServerInstance localSqlServer = SqlServerInstances.FirstOrDefault(x => x.Name == "DALLEREX");
+            if (localSqlServer != null)
             {
                 InstallSqlServer = false;
                 UseLocalSqlServer = true;
-                SelectedSqlServer = localSqlSever;
+                SelectedSqlServer = localSqlServer;
             }
             else
             {
