@@ -29,36 +29,36 @@ namespace ExportImportTool.Gui
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MessageBoxForm));
-            this.buttonCreateUser = new ExportImportTool.Gui.VButton();
+            this.buttonOK = new ExportImportTool.Gui.VButton();
             this.panel1 = new System.Windows.Forms.Panel();
             this.imageLabel = new System.Windows.Forms.Label();
             this.messageBoxLabel = new System.Windows.Forms.Label();
             this.panel1.SuspendLayout();
             this.SuspendLayout();
             // 
-            // buttonCreateUser
+            // buttonOK
             // 
-            this.buttonCreateUser.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
-            this.buttonCreateUser.AutoSize = true;
-            this.buttonCreateUser.BackgroundImage = global::ExportImportTool.Properties.Resources.pushbutton;
-            this.buttonCreateUser.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-            this.buttonCreateUser.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.buttonCreateUser.FlatAppearance.BorderSize = 0;
-            this.buttonCreateUser.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.buttonCreateUser.Font = new System.Drawing.Font("Verdana", 8F, System.Drawing.FontStyle.Bold);
-            this.buttonCreateUser.Location = new System.Drawing.Point(43, 66);
-            this.buttonCreateUser.Margin = new System.Windows.Forms.Padding(0);
-            this.buttonCreateUser.Name = "buttonCreateUser";
-            this.buttonCreateUser.Size = new System.Drawing.Size(90, 24);
-            this.buttonCreateUser.TabIndex = 0;
-            this.buttonCreateUser.Text = "OK";
-            this.buttonCreateUser.UseVisualStyleBackColor = true;
+            this.buttonOK.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
+            this.buttonOK.AutoSize = true;
+            this.buttonOK.BackgroundImage = global::ExportImportTool.Properties.Resources.pushbutton;
+            this.buttonOK.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.buttonOK.FlatAppearance.BorderSize = 0;
+            this.buttonOK.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.buttonOK.Font = new System.Drawing.Font("Verdana", 8F, System.Drawing.FontStyle.Bold);
+            this.buttonOK.Location = new System.Drawing.Point(43, 66);
+            this.buttonOK.Margin = new System.Windows.Forms.Padding(0);
+            this.buttonOK.Name = "buttonOK";
+            this.buttonOK.Size = new System.Drawing.Size(90, 24);
+            this.buttonOK.TabIndex = 0;
+            this.buttonOK.Text = "OK";
+            this.buttonOK.UseVisualStyleBackColor = true;
             // 
             // panel1
             // 
             this.panel1.AutoSize = true;
             this.panel1.Controls.Add(this.imageLabel);
-            this.panel1.Controls.Add(this.buttonCreateUser);
+            this.panel1.Controls.Add(this.buttonOK);
             this.panel1.Controls.Add(this.messageBoxLabel);
             this.panel1.Location = new System.Drawing.Point(0, 0);
             this.panel1.Name = "panel1";
@@ -117,7 +117,7 @@ namespace ExportImportTool.Gui
 
         #endregion
 
-        private VButton buttonCreateUser;
+        private VButton buttonOK;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Label imageLabel;
         private System.Windows.Forms.Label messageBoxLabel;
