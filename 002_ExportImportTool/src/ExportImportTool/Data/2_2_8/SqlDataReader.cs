@@ -485,7 +485,7 @@ namespace ExportImportTool.Data._2_2_8
             return new Event
             {
                 EventId = reader.GetInt32(0),
-                Severety = reader.GetInt32(1),
+                Severity = reader.GetInt32(1),
                 SourceName = reader.GetString(2),
                 TimeStamp = reader.GetDateTime(3),
                 EventMessage = reader.GetString(4)

@@ -109,7 +109,7 @@ namespace ExportImportTool.Data._2_2_8
                 command.CommandText = String.Format("INSERT INTO [{0}] (severity, sourceName, timestamp, eventMessage) " +
                                            "OUTPUT INSERTED.eventId VALUES (@severity, @sourceName, @timeStamp, @eventMessage)", "masterlog");
 
-                command.Parameters.Add(CreateParameter("@severity", SqlDbType.Int, eventEntry.Severety));
+                command.Parameters.Add(CreateParameter("@severity", SqlDbType.Int, eventEntry.Severity));
                 command.Parameters.Add(CreateParameter("@sourceName", SqlDbType.VarChar, 50, eventEntry.SourceName));
                 command.Parameters.Add(CreateParameter("@timeStamp", SqlDbType.DateTime, eventEntry.TimeStamp.ToString("s")));
                 command.Parameters.Add(CreateParameter("@eventMessage", SqlDbType.NText, eventEntry.EventMessage));

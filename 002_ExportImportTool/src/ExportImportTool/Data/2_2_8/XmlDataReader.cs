@@ -137,7 +137,7 @@ namespace ExportImportTool.Data._2_2_8
             xPathNavigator.MoveToParent();
             xPathNavigator.MoveToChild(XPathNodeType.Element);
 
-            entity.Severety = xPathNavigator.ValueAsInt; xPathNavigator.MoveToNext(XPathNodeType.Element);
+            entity.Severity = xPathNavigator.ValueAsInt; xPathNavigator.MoveToNext(XPathNodeType.Element);
 
             entity.SourceName = xPathNavigator.Value; xPathNavigator.MoveToNext(XPathNodeType.Element);
 

@@ -89,7 +89,7 @@ namespace ExportImportTool.Data._2_2_8
         {
             xmlWriter.WriteAttributeString("eventId", eventEntry.EventId.ToString());
 
-            xmlWriter.WriteElementString("severety", eventEntry.Severety.ToString());
+            xmlWriter.WriteElementString("severety", eventEntry.Severity.ToString());
             xmlWriter.WriteElementString("sourceName", eventEntry.SourceName);
             xmlWriter.WriteElementString("timestamp", eventEntry.TimeStamp.ToString("s"));
             xmlWriter.WriteElementString("eventMessage", eventEntry.EventMessage);

@@ -4,11 +4,11 @@ namespace ExportImportTool.Tables.Entities
     {
         private string categoryName;
         private int categoryId;
-        private int categoryPeriod;
+        private int retentionPeriod;
 
         public int CategoryId { get => categoryId; set => categoryId = value; }
         public string CategoryName { get => categoryName; set => categoryName = value; }
-        public int RetentionPeriod { get => categoryPeriod; set => categoryPeriod = value; }
+        public int RetentionPeriod { get => retentionPeriod; set => retentionPeriod = value; }
 
         public const string EntityName = "Category";
 

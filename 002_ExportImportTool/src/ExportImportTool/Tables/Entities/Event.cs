@@ -19,7 +19,7 @@ namespace ExportImportTool.Tables.Entities
         #region Fields
 
         private int eventId;
-        private int severety;
+        private int severity;
         private string sourceName;
         private DateTime timeStamp;
         private string eventMessage;
@@ -29,7 +29,7 @@ namespace ExportImportTool.Tables.Entities
         #region Properties
 
         public int EventId { get => eventId; set => eventId = value; }
-        public int Severety { get => severety; set => severety = value; }
+        public int Severity { get => severity; set => severity = value; }
         public string SourceName { get => sourceName; set => sourceName = value; }
         public DateTime TimeStamp { get => timeStamp; set => timeStamp = value; }
         public string EventMessage { get => eventMessage; set => eventMessage = value; }
