@@ -61,7 +61,7 @@ namespace ExportImportTool.Data._2_2_22
 			}
 		}
 
-		protected override void SearchCountEntitiesCommand(SqlCommand command, string tableName, Entity entity)
+		protected override void SearchEntityIdCommand(SqlCommand command, string tableName, Entity entity)
 		{
 			switch (tableName)
 			{
@@ -77,7 +77,7 @@ namespace ExportImportTool.Data._2_2_22
 					}
 					break;
 				default:
-					base.SearchCountEntitiesCommand(command, tableName, entity);
+					base.SearchEntityIdCommand(command, tableName, entity);
 					return;
 			}
 			

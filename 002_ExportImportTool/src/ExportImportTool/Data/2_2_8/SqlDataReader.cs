@@ -234,7 +234,7 @@ namespace ExportImportTool.Data._2_2_8
         #region Methods for checking, whether entity can be inserted
 
         // Creates sql command for searching the id of an existing entity
-        protected virtual void SearchCountEntitiesCommand(SqlCommand command, string tableName, Entity entity)
+        protected virtual void SearchEntityIdCommand(SqlCommand command, string tableName, Entity entity)
         {
             switch (tableName)
             {
@@ -302,7 +302,7 @@ namespace ExportImportTool.Data._2_2_8
             var entityId = -1;
             using (var command = connection.CreateCommand())
             {
-                this.SearchCountEntitiesCommand(command, tableName, entity);
+                this.SearchEntityIdCommand(command, tableName, entity);
                 using (var reader = command.ExecuteReader())
                 {
                     while (reader.Read())

@@ -58,7 +58,7 @@ namespace ExportImportTool.Data._3_1_6
 			}
 		}
 
-		protected override void SearchCountEntitiesCommand(SqlCommand command, string tableName, Entity entity)
+		protected override void SearchEntityIdCommand(SqlCommand command, string tableName, Entity entity)
 		{
 			if (tableName == "userQuestions")
 			{
@@ -66,7 +66,7 @@ namespace ExportImportTool.Data._3_1_6
 			}
 			else
 			{
-				base.SearchCountEntitiesCommand(command, tableName, entity);
+				base.SearchEntityIdCommand(command, tableName, entity);
 			}
 		}
 
