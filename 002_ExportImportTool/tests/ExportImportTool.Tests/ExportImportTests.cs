@@ -232,6 +232,19 @@ namespace ExportImportTool.Tests
 
             System.IO.File.WriteAllText(fileName, "<DalleRex><users /></DalleRex>");
             Assert.Null(Assert.Throws<UnsupportedDatabaseVersionException>(() => Import(fileName)).DatabaseVersion);
+
+            // As the wizard runs it: the error is raised and nothing reports the import as done.
+            var command = new ImportDatabaseCommand(Database.CreateConnection(), new DataflowSettings { FileName = fileName });
+            var messages = new List<string>();
+            Exception error = null;
+            var finished = new System.Threading.ManualResetEventSlim();
+            command.ProgressChanged += (sender, e) => messages.Add(e.Message);
+            command.Finished += (sender, e) => finished.Set();
+            command.FinishedWithError += (sender, e) => { error = e.GetException(); finished.Set(); };
+            command.ExecuteAsync();
+            Assert.True(finished.Wait(TimeSpan.FromSeconds(30)));
+            Assert.IsType<UnsupportedDatabaseVersionException>(error);
+            Assert.DoesNotContain("Done!", messages);
         }
 
         [Fact]
@@ -244,7 +257,8 @@ namespace ExportImportTool.Tests
                 <users><User userId='7'><role>2</role><login>olduser</login><password>pw</password><name>Old User</name><storageName /><active>True</active><forceToChangePassword>True</forceToChangePassword><allowViewAllVideos>False</allowViewAllVideos></User></users>
                 <categories><Category categoryId='4'><categoryName>Old category</categoryName></Category></categories>
                 <cameras><Camera cameraId='5'><serialNo>OLD-CAM</serialNo><ownerId>7</ownerId><publicKey>0A0B</publicKey></Camera></cameras>
-                <masterlog><Event eventId='6'><severety>2</severety><sourceName>web</sourceName><timestamp>2015-03-01T08:00:00</timestamp><eventMessage>Login;7;;old</eventMessage></Event></masterlog>
+                <masterlog><Event eventId='5'><severety>2</severety><sourceName>web</sourceName><timestamp>not a date</timestamp><eventMessage>broken</eventMessage></Event>
+                <Event eventId='6'><severety>2</severety><sourceName>web</sourceName><timestamp>2015-03-01T08:00:00</timestamp><eventMessage>Login;7;;old</eventMessage></Event></masterlog>
                 </DalleRex>");
 
             Import(fileName);

@@ -22,12 +22,14 @@ namespace ExportImportTool.Tests
                 Assert.Equal(new[] { false, true, false }, new[] { previous.Enabled, next.Enabled, finish.Enabled });
 
                 next.PerformClick();
-                Assert.IsType<ChooseTargetFileWizardStep>(form.CurrentWizardStep);
+                WizardStep target = form.CurrentWizardStep;
+                Assert.IsType<ChooseTargetFileWizardStep>(target);
                 Assert.True(previous.Enabled);
 
                 previous.PerformClick();
                 Assert.IsType<ChooseStrategyWizardStep>(form.CurrentWizardStep);
                 Assert.False(previous.Enabled);
+                Assert.True(target.IsDisposed);
 
                 ((RadioButton)form.CurrentWizardStep.Controls.Find("radioButtonImport", true).Single()).Checked = true;
                 next.PerformClick();

@@ -118,7 +118,7 @@ namespace ExportImportTool.Gui
             Controls.Add(stepPanel);
             Controls.AddRange(buttons);
             FormBorderStyle = FormBorderStyle.FixedSingle;
-            Icon = Icon.FromHandle(Properties.Resources.icon.GetHicon());
+            Icon = new Icon(typeof(MainForm).Assembly.GetManifestResourceStream("ExportImportTool.Resources.icon.ico"));
             MaximizeBox = false;
             Name = "MainForm";
             StartPosition = FormStartPosition.CenterScreen;

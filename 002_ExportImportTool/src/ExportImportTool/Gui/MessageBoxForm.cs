@@ -15,12 +15,13 @@ namespace ExportImportTool.Gui
 
         public static void ShowWarning(string message)
         {
+            using (Bitmap warningImage = Bitmap.FromHicon(SystemIcons.Warning.Handle))
             using (MessageBoxForm dialog = new MessageBoxForm())
             {
                 dialog.Text = Translator.GetString("WarningCaption");
                 dialog.messageBoxLabel.Text = message;
                 dialog.imageLabel.Text = ""; //not translatable
-                dialog.imageLabel.Image = Bitmap.FromHicon(SystemIcons.Warning.Handle);
+                dialog.imageLabel.Image = warningImage;
                 dialog.ShowDialog();
             }
         }

@@ -31,12 +31,12 @@ namespace ExportImportTool.MVP
 
         void Completed(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (ProgressChanged != null)
+            if (e.Error == null && ProgressChanged != null)
                 ProgressChanged(sender, new ProgressEventArgs("Done!"));
 
             if (e.Error != null && FinishedWithError != null)
                 FinishedWithError(sender, new ErrorEventArgs(e.Error));
-            else if (Finished != null)
+            else if (e.Error == null && Finished != null)
                 Finished(sender, new EventArgs());
         }
         #region Virtual interface

@@ -76,7 +76,7 @@ namespace ExportImportTool.MVP
 
         private void CreatePreviousStep(object sender, EventArgs e)
         {
-            wizardSteps.Pop();
+            wizardSteps.Pop()?.Dispose();
             view.CurrentWizardStep = wizardSteps.Peek();
             view.SetPreviousButtonEnabled(wizardSteps.Count > 1);
         }

@@ -26,13 +26,16 @@ namespace ExportImportTool.Data._2_2_22
 
 		protected virtual void WriteStorageData(SqlConnection connection, Storage storage)
 		{
-			int storageId = (int)CreateInsertSqlCommandForStorage(connection, storage).ExecuteScalar();
-			if (storageId < 0)
+			using (SqlCommand command = CreateInsertSqlCommandForStorage(connection, storage))
 			{
-				throw new Exception(String.Format("Failed to insert storage: {0}", storage.StorageName));
-			}
+				int storageId = (int)command.ExecuteScalar();
+				if (storageId < 0)
+				{
+					throw new Exception(String.Format("Failed to insert storage: {0}", storage.StorageName));
+				}
 
-			Tables.Mappings.StoragesMapping.Add(storage.StorageId, storageId);
+				Tables.Mappings.StoragesMapping.Add(storage.StorageId, storageId);
+			}
 		}
 
 		protected virtual SqlCommand CreateInsertSqlCommandForStorage(SqlConnection connection, Storage storage)

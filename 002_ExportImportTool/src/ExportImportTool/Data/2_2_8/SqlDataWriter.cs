@@ -128,12 +128,14 @@ namespace ExportImportTool.Data._2_2_8
                 camera.OwnerId = UsersMapping.GetMapping(camera.OwnerId);
             }
 
-            SqlCommand command = CreateInsertSqlCommandForCamerasData(connection, camera);
-            int cameraId = (int)command.ExecuteScalar();
-
-            if (cameraId < 0)
+            using (SqlCommand command = CreateInsertSqlCommandForCamerasData(connection, camera))
             {
-                throw new Exception(String.Format("Failed to insert camera: {0}", camera.SerialNo));
+                int cameraId = (int)command.ExecuteScalar();
+
+                if (cameraId < 0)
+                {
+                    throw new Exception(String.Format("Failed to insert camera: {0}", camera.SerialNo));
+                }
             }
         }
 
@@ -153,16 +155,17 @@ namespace ExportImportTool.Data._2_2_8
         protected virtual void WriteCategoryData(SqlConnection connection, Category category)
         {
 
-            SqlCommand command = CreateInsertSqlCommandForCategoryData(connection, category);
-
-            int categoryId = (int)command.ExecuteScalar();
-
-            if (categoryId < 0)
+            using (SqlCommand command = CreateInsertSqlCommandForCategoryData(connection, category))
             {
-                throw new Exception(String.Format("Failed to insert category: {0}", category.CategoryName));
+                int categoryId = (int)command.ExecuteScalar();
+
+                if (categoryId < 0)
+                {
+                    throw new Exception(String.Format("Failed to insert category: {0}", category.CategoryName));
+                }
+
+                CategoriesMapping.Add(category.CategoryId, categoryId);
             }
-			
-            CategoriesMapping.Add(category.CategoryId, categoryId);
         }
 
         protected virtual SqlCommand CreateInsertSqlCommandForCategoryData(SqlConnection connection, Category category)
@@ -232,15 +235,17 @@ namespace ExportImportTool.Data._2_2_8
                 file.FileCategoryId = CategoriesMapping.GetMapping(file.FileCategoryId);
             }
 
-            SqlCommand command = CreateInsertSqlCommandForFileData(connection, file);
-            int fileId = (int)command.ExecuteScalar();
-
-            if (fileId == 0)
+            using (SqlCommand command = CreateInsertSqlCommandForFileData(connection, file))
             {
-                throw new Exception("Filed to add file to 'files' table!");
-            }
+                int fileId = (int)command.ExecuteScalar();
 
-            file.FileId = fileId;
+                if (fileId == 0)
+                {
+                    throw new Exception("Filed to add file to 'files' table!");
+                }
+
+                file.FileId = fileId;
+            }
             
             WriteFilePath(connection, file);
             WriteFileCategory(connection, file);

@@ -65,9 +65,9 @@ namespace ExportImportTool.Data._2_2_8
                     XPathNavigator navigator = doc.CreateNavigator();
                     navigator.MoveToFirstChild();
 
-                    Entity entity = EntityFromXml(activeTable.Name, navigator);
                     try
                     {
+                        Entity entity = EntityFromXml(activeTable.Name, navigator);
                         if (activeTable.Name == "files")
                         {
                             if(StorageFilesImporter.Instance.TryToImportExternalData(entity, settings.FileName))
